@@ -48,14 +48,18 @@ namespace SeedMap
                 }
             }
 
+            MapPanel.Tick(Minimap.instance, Enabled, Counts);
+            if (Counts == null) { return; }
+
             foreach (Category c in Catalog.Categories)
             {
-                if (Counts == null) { break; }
                 if (!Enabled[c.Id]) { HidePins(c.Id); }
-                else if (!s_pins.ContainsKey(c.Id)) { s_pins[c.Id] = s_locations[c.Id].Select(l => AddPin(l, Icon(c.IconItem))).ToList(); }
+                else if (!s_pins.ContainsKey(c.Id))
+                {
+                    Sprite icon = Icon(c.IconItem);
+                    s_pins[c.Id] = s_locations[c.Id].Select(l => AddPin(l, icon)).ToList();
+                }
             }
-
-            MapPanel.Tick(Minimap.instance, Enabled, Counts);
         }
 
         private static Minimap.PinData AddPin(WorldLocation location, Sprite icon)
