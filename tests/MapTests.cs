@@ -43,8 +43,7 @@ public class MapTests
         Assert.Equal(9, Minimap.instance.m_pins.Count);
 
         // Another world starts over.
-        World.Load(new[] { "seed 4711", "type Crypt2 BlackForest 1" }, false);
-        RunUntilCounted(main);
+        RunUntilCounted(World.Load(new[] { "seed 4711", "type Crypt2 BlackForest 1" }, false));
         Assert.Equal(1, MapOverlay.Counts.Values.Sum());
     }
 
