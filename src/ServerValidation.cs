@@ -45,7 +45,7 @@ namespace SeedMap
                 // Minimap.instance can be null here, so any loaded Minimap object serves as the
                 // fallback; FindObjectsOfTypeAll also returns inactive ones.
                 Minimap minimap = Minimap.instance ??
-                    System.Linq.Enumerable.FirstOrDefault(Resources.FindObjectsOfTypeAll<Minimap>());
+                    Resources.FindObjectsOfTypeAll<Minimap>().FirstOrDefault();
                 if (minimap == null) { Plugin.Log.LogInfo("Validation: no minimap on this server, panel not tested."); return; }
 
                 MapPanel.Tick(minimap, MapOverlay.Enabled, MapOverlay.Counts);
