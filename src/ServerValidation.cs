@@ -158,23 +158,23 @@ namespace SeedMap
             // 3 real and 3 calculated, 2 keys shared, gives identical=2 (66.7%), and the remaining
             // calculated one is listed below as extra. An empty real list logs 0.0% rather than
             // dividing by zero.
-            HashSet<string> realByKey = new HashSet<string>(real.Select(Key));
-            int exact = calculated.Count(l => realByKey.Contains(Key(l)));
+            HashSet<string> realKeys = new HashSet<string>(real.Select(Key));
+            int exact = calculated.Count(l => realKeys.Contains(Key(l)));
             Plugin.Log.LogInfo("Validation: real=" + real.Count + " calculated=" + calculated.Count + " identical=" + exact +
                                " (" + (real.Count == 0 ? 0 : 100f * exact / real.Count).ToString("0.0") + "%)");
 
             // Calculated locations without a real counterpart at the same position.
-            foreach (IGrouping<string, WorldLocation> group in calculated.Where(l => !realByKey.Contains(Key(l))).GroupBy(l => l.Name).OrderBy(g => g.Key))
+            foreach (IGrouping<string, WorldLocation> group in calculated.Where(l => !realKeys.Contains(Key(l))).GroupBy(l => l.Name).OrderBy(g => g.Key))
             {
                 Plugin.Log.LogInfo("Validation: extra " + group.Key + ": " + group.Count());
             }
 
             // The second pass works from the real side, so each location name reports its real
             // instances that were missed; names with every instance matched stay silent.
-            HashSet<string> calculatedByKey = new HashSet<string>(calculated.Select(Key));
+            HashSet<string> calculatedKeys = new HashSet<string>(calculated.Select(Key));
             foreach (IGrouping<string, WorldLocation> group in real.GroupBy(l => l.Name).OrderBy(g => g.Key))
             {
-                int same = group.Count(l => calculatedByKey.Contains(Key(l)));
+                int same = group.Count(l => calculatedKeys.Contains(Key(l)));
                 if (same != group.Count())
                 {
                     Plugin.Log.LogInfo("Validation: " + group.Key + ": " + same + "/" + group.Count() + " identical");
