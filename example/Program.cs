@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 string[] file = File.ReadAllLines(args[0]);
-string[][] lines = file.Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 1).ToArray();
+string[][] lines = World.Words(file);
 GameObject main = World.Load(file, args.Contains("--dedicated"));
 int frames = lines.Where(w => w[0] == "frames").Select(w => int.Parse(w[1])).DefaultIfEmpty(300).Last();
 for (int i = 0; i < frames; i++) { main.SendMessage("Update"); }

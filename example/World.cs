@@ -20,7 +20,7 @@ public static class World
         main.AddComponent<Minimap>();
         Localization.instance = new Localization();
 
-        foreach (string[] w in lines.Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 1))
+        foreach (string[] w in Words(lines))
         {
             if (w[0] == "seed") { WorldGenerator.instance = new WorldGenerator(int.Parse(w[1])); }
             if (w[0] == "language") { Localization.instance.m_language = w[1]; }
@@ -46,5 +46,11 @@ public static class World
         zones.LocationsGenerated = true;
         main.AddComponent<Plugin>();
         return main;
+    }
+
+    /// <summary>The words of each line that has two or more.</summary>
+    public static string[][] Words(IEnumerable<string> lines)
+    {
+        return lines.Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 1).ToArray();
     }
 }
